@@ -64,12 +64,12 @@ namespace EasyTraderQuote
 			parentForm = f;
 			property = parentForm.Property;
 
-			// Only the dialog falls back to c:\ when the saved folder is gone, so
-			// Directory.GetFiles does not throw. property.inputPath keeps its old value until a
-			// folder is picked.
+			// Only the dialog falls back to the root of the working folder when the saved folder is
+			// gone, so Directory.GetFiles does not throw. property.inputPath keeps its old value
+			// until a folder is picked.
 			folderBrowserDialog1.SelectedPath = property.inputPath;
 			if(!Directory.Exists(property.inputPath))
-				folderBrowserDialog1.SelectedPath = "c:\\";
+				folderBrowserDialog1.SelectedPath = Path.GetPathRoot(Directory.GetCurrentDirectory());
 			string[] strs = Directory.GetFiles(folderBrowserDialog1.SelectedPath);
 			inputPathButton.Text = folderBrowserDialog1.SelectedPath + "(" + strs.Length.ToString() + " files)";
 
@@ -732,7 +732,7 @@ namespace EasyTraderQuote
 					// The first '.' anywhere in the path ends the symbol, so no folder on the path
 					// may contain one. For example, data\ABC.txt gives ABC.
 					string[] strs = inputFilePath.Split(new char[]{'.'});
-					strs = strs[0].Split(new char[]{'\\'});
+					strs = strs[0].Split(new char[]{'\\', '/'});
 					string symbol = strs[strs.Length-1];
 					if(property.inputTxtFormat.isSymbolInFileName)
 					{
@@ -840,7 +840,7 @@ namespace EasyTraderQuote
 				for(int k=0; k<inputFiles.Length; k++)
 				{
 					string[] strs = inputFiles[k].Split(new char[]{'.'});
-					strs = strs[0].Split(new char[]{'\\'});
+					strs = strs[0].Split(new char[]{'\\', '/'});
 					string symbol = strs[strs.Length-1];
 					if(!property.isUseSymbolMap)
 					{
@@ -960,7 +960,7 @@ namespace EasyTraderQuote
 					line += item.date.ToString(property.outputTxtFormat.dateFormat);
 					break;
 				case 1:
-					line += item.date.ToString(property.inputTxtFormat.timeFormat);
+					line += item.date.ToString(property.outputTxtFormat.timeFormat);
 					break;
 				case 2:
 					line += item.open;
@@ -1134,7 +1134,7 @@ namespace EasyTraderQuote
 					for(int i=0; i<inputFiles.Length; i++)
 					{
 						string[] strs = inputFiles[i].Split(new char[]{'.'});
-						strs = strs[0].Split(new char[]{'\\'});
+						strs = strs[0].Split(new char[]{'\\', '/'});
 						convertMsgLabel.Text = inputFiles[i];
 						Application.DoEvents();
 						bool ret = ConvertTxtToEasyTraderFormat(inputFiles[i], property.outputPath, strs[strs.Length-1]);
@@ -1160,7 +1160,7 @@ namespace EasyTraderQuote
 						for(int i=0; i<inputFiles.Length; i++)
 						{
 							string[] strs = inputFiles[i].Split(new char[]{'.'});
-							strs = strs[0].Split(new char[]{'\\'});
+							strs = strs[0].Split(new char[]{'\\', '/'});
 							convertMsgLabel.Text = inputFiles[i];
 							Application.DoEvents();
 							bool ret = ConvertTxtToMultiTxtFiles(inputFiles[i], property.outputPath, strs[strs.Length-1]);

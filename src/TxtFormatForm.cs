@@ -1165,9 +1165,9 @@ namespace EasyTraderQuote
 		private void timeFormatComboBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			string timeFormat = (string)(timeFormatComboBox.SelectedItem);
-			// "HH:MM:SS" is stored as "HH:MM:ss". The constructor upper-cases it back to find the
-			// item.
-			timeFormat = timeFormat.Replace("SS", "ss");
+			// "HH:MM:SS" is stored as "HH:mm:ss", since "MM" is the month in DateTime.ToString. The
+			// constructor upper-cases it back to find the item.
+			timeFormat = timeFormat.Replace("MM", "mm").Replace("SS", "ss");
 			txtProp.timeFormat = timeFormat;
 			ShowSampleText();
 		}
@@ -1203,6 +1203,24 @@ namespace EasyTraderQuote
 			
 			txtProp.delimiter = limit;
 			ShowSampleText();
+		}
+		
+		/// <summary>
+		/// Reads a sample row: M/D/YYYY date (at 16:00), open, high, low, close, volume, value.
+		/// </summary>
+		private static StockItem ParseText(string text)
+		{
+			string[] items = text.Split(new char[]{','});
+			string[] dateParts = items[0].Split(new char[]{'/'});
+			StockItem item = new StockItem();
+			item.date = new DateTime(Convert.ToInt32(dateParts[2]), Convert.ToInt32(dateParts[0]), Convert.ToInt32(dateParts[1]), 16, 0, 0);
+			item.open = items[1];
+			item.high = items[2];
+			item.low = items[3];
+			item.close = items[4];
+			item.volume = items[5];
+			item.val = items[6];
+			return item;
 		}
 		
 		private string GetField(StockItem item, int index)

@@ -1,0 +1,31 @@
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace EasyTraderQuote.Tests
+{
+	public class MainWindowTests : AppTest
+	{
+		[Fact]
+		public void StartsBothPanelsOnOnePropertyAndRestoresItsSettings()
+		{
+			File.WriteAllText("EasyTraderQuote.settings","not settings");
+			Form1 form=Start(null);
+			Assert.Equal(Path.Combine(folder,"data"),form.Property.downloadFileSavePath);
+			Assert.Equal(form.Property.downloadFileSavePath,Find<Control>(form,"saveFileButtonEdit").Text);
+			Assert.Equal(folder,Find<Control>(form,"outputPathButton").Text);
+			Assert.Equal(folder+"(1 files)",Find<Control>(form,"inputPathButton").Text);
+
+			Find<ComboBox>(form,"quoteServerComboBoxEdit").SelectedIndex=1;
+			Find<ComboBox>(form,"outputComboBox").SelectedIndex=1;
+			Assert.Equal(1,form.Property.downloadServerIndex);
+			Assert.Equal(1,form.Property.convertOutputFormat);
+			form.Close();
+
+			form=Start(null);
+			Assert.Equal(1,form.Property.downloadServerIndex);
+			Assert.Equal(1,Find<ComboBox>(form,"quoteServerComboBoxEdit").SelectedIndex);
+			Assert.Equal("TXT Format Setup",Find<Control>(form,"outputTxtFormatButton").Text);
+		}
+	}
+}
