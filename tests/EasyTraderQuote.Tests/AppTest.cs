@@ -60,7 +60,9 @@ namespace EasyTraderQuote.Tests
 
 		protected static T Find<T>(Control parent, string name) where T : Control
 		{
-			return (T)parent.Controls.Find(name,true)[0];
+			Control[] found=parent.Controls.Find(name,true);
+			Assert.True(found.Length>0,name+" not in "+parent.Name+" disposed="+parent.IsDisposed+" controls="+parent.Controls.Count);
+			return (T)found[0];
 		}
 
 		protected static void Click(Control parent, string name)
@@ -70,42 +72,44 @@ namespace EasyTraderQuote.Tests
 		}
 
 		/// <summary>
-		/// Runs trigger; the first window it opens, modal or not, is handed to onDialog and closed.
-		/// Returns the texts that the window holds.
+		/// Runs trigger; each window it opens, modal or not, is handed to onDialog, then closed
+		/// unless onDialog gave it a result. Returns the texts that the windows hold.
 		/// </summary>
 		protected static string WithDialog(Action trigger, Action<Form> onDialog=null)
 		{
-			ArrayList before=new ArrayList(Application.OpenForms);
+			ArrayList seen=new ArrayList(Application.OpenForms);
 			string texts=null;
-			System.Windows.Forms.Timer timer=new System.Windows.Forms.Timer();
-			bool TakeNewForm()
+			bool busy=false;
+			void TakeNewForms()
 			{
-				foreach(Form form in Application.OpenForms)
+				foreach(Form form in new ArrayList(Application.OpenForms))
 				{
-					if(!before.Contains(form) && form.Visible)
+					if(!busy && !seen.Contains(form) && form.Visible)
 					{
-						timer.Stop();
-						texts=Texts(form);
+						busy=true;
+						seen.Add(form);
+						texts+=Texts(form);
 						if(onDialog!=null)
 						{
 							onDialog(form);
 						}
-						form.Close();
-						return true;
+						if(form.DialogResult==DialogResult.None)
+						{
+							form.Close();
+						}
+						busy=false;
 					}
 				}
-				return false;
 			}
+			System.Windows.Forms.Timer timer=new System.Windows.Forms.Timer();
 			timer.Interval=50;
-			timer.Tick+=delegate { TakeNewForm(); };
+			timer.Tick+=delegate { TakeNewForms(); };
 			timer.Start();
 			trigger();
 			timer.Stop();
 			Application.DoEvents();
-			if(texts==null)
-			{
-				Assert.True(TakeNewForm(),"no window opened");
-			}
+			TakeNewForms();
+			Assert.True(texts!=null,"no window opened");
 			return texts;
 		}
 
