@@ -219,6 +219,22 @@ namespace EasyTraderQuote.Tests
 		}
 
 		[Fact]
+		public void OutputFormatDialogSetsTheOutputFormatAndLeavesTrimsToTheSymbolMap()
+		{
+			Form1 form=StartConvert(1,1);
+			Find<CheckBox>(panel,"symbolMapCheckEdit").Checked=true;
+			WithDialog(delegate { Click(panel,"outputTxtFormatButton"); },delegate(Form dialog)
+			{
+				Assert.False(Find<Control>(dialog,"fileNameSymbolSkipTextEdit").Enabled);
+				Find<TextBox>(dialog,"fileExTextEdit").Text="csv";
+				Find<CheckBox>(dialog,"singleFileCheckBox").Checked=true;
+			});
+			Assert.Equal("csv",form.Property.outputTxtFormat.fileExt);
+			Assert.True(form.Property.outputTxtFormat.isSingleFile);
+			Assert.Equal("TXT",form.Property.inputTxtFormat.fileExt);
+		}
+
+		[Fact]
 		public void EtFormatSetupShowsTheRecordLayout()
 		{
 			Form1 form=StartConvert(0,1);

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -81,15 +82,33 @@ namespace EasyTraderQuote.Tests
 				"2024-03-06,12.00,12.50,11.75,12.10,3000","2024-03-08,12.10,12.20,11.00,11.25,4000");
 			Quotes("DELL","2024-03-05,50.00,51.00,49.00,50.50,700");
 			Form1 form=StartChecked();
+			// Save to: the folder chosen in the dialog is used, and kept.
+			string saveTo=Path.Combine(folder,"quotes","saved");
+			Directory.CreateDirectory(saveTo);
+			Control panel=Find<Control>(form,"downloadDataePanel1");
+			((FolderBrowserDialog)panel.GetType().GetField("folderBrowserDialog1",BindingFlags.NonPublic|BindingFlags.Instance).GetValue(panel)).SelectedPath=saveTo;
+			WithDialog(delegate { ((Button)Find<Control>(form,"saveFileButtonEdit").Controls[0]).PerformClick(); },delegate(Form dialog)
+			{
+				foreach(Control control in dialog.Controls)
+				{
+					if(control.Text=="OK")
+					{
+						((Button)control).PerformClick();
+					}
+				}
+			});
+			Assert.Equal(saveTo,Find<Control>(form,"saveFileButtonEdit").Text);
 			Dates(form,new DateTime(2024,3,5),new DateTime(2024,3,6));
 			string log=Download(form);
 			Assert.StartsWith("Number of successful download = 2\r\nNumber of failed download = 0",log);
 			Assert.Equal("Download done!",Find<Label>(form,"msgLabel").Text);
-			ArrayList records=DayRecords(DayFile("MSFT"));
+			ArrayList records=DayRecords(Path.Combine(saveTo,"USA","Tech","MSFT.day"));
 			Assert.Equal(2,records.Count);
 			Assert.Equal(new uint[]{20240305,105000,122500,102500,120000,0,2000},(uint[])records[0]);
 			Assert.Equal(new uint[]{20240306,120000,125000,117500,121000,0,3000},(uint[])records[1]);
-			Assert.Single(DayRecords(DayFile("DELL")));
+			Assert.Single(DayRecords(Path.Combine(saveTo,"USA","Tech","DELL.day")));
+			form.Close();
+			Assert.Equal(saveTo,Start(null).Property.downloadFileSavePath);
 		}
 
 		[Fact]

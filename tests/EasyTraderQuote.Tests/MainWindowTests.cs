@@ -26,6 +26,14 @@ namespace EasyTraderQuote.Tests
 			Assert.Equal(1,form.Property.downloadServerIndex);
 			Assert.Equal(1,Find<ComboBox>(form,"quoteServerComboBoxEdit").SelectedIndex);
 			Assert.Equal("TXT Format Setup",Find<Control>(form,"outputTxtFormatButton").Text);
+			Find<CheckBox>(form,"todayEODCheckEdit").Checked=true;
+			form.Close();
+
+			// The end-of-day box comes back, with the first server locked.
+			form=Start(null);
+			Assert.True(Find<CheckBox>(form,"todayEODCheckEdit").Checked);
+			Assert.Equal(0,Find<ComboBox>(form,"quoteServerComboBoxEdit").SelectedIndex);
+			Assert.False(Find<ComboBox>(form,"quoteServerComboBoxEdit").Enabled);
 		}
 	}
 }
