@@ -114,6 +114,20 @@ namespace EasyTraderQuote.Tests
 		}
 
 		/// <summary>
+		/// Chooses OK in a dialog such as the folder browser.
+		/// </summary>
+		protected static void ClickOk(Form dialog)
+		{
+			foreach(Control control in dialog.Controls)
+			{
+				if(control.Text=="OK")
+				{
+					((Button)control).PerformClick();
+				}
+			}
+		}
+
+		/// <summary>
 		/// A control's text, its own string fields (a message box keeps its message there) and
 		/// its children's texts.
 		/// </summary>

@@ -249,16 +249,7 @@ namespace EasyTraderQuote.Tests
 			Find<TabControl>(form,"tabControl1").SelectedIndex=1;
 			Application.DoEvents();
 			Control outputPath=Find<Control>(form,"outputPathButton");
-			string texts=WithDialog(delegate { ((Button)outputPath.Controls[0]).PerformClick(); },delegate(Form dialog)
-			{
-				foreach(Control control in dialog.Controls)
-				{
-					if(control.Text=="OK")
-					{
-						((Button)control).PerformClick();
-					}
-				}
-			});
+			string texts=WithDialog(delegate { ((Button)outputPath.Controls[0]).PerformClick(); },ClickOk);
 			Assert.Contains("Output directory can not be the same as input directory",texts);
 		}
 

@@ -87,16 +87,7 @@ namespace EasyTraderQuote.Tests
 			Directory.CreateDirectory(saveTo);
 			Control panel=Find<Control>(form,"downloadDataePanel1");
 			((FolderBrowserDialog)panel.GetType().GetField("folderBrowserDialog1",BindingFlags.NonPublic|BindingFlags.Instance).GetValue(panel)).SelectedPath=saveTo;
-			WithDialog(delegate { ((Button)Find<Control>(form,"saveFileButtonEdit").Controls[0]).PerformClick(); },delegate(Form dialog)
-			{
-				foreach(Control control in dialog.Controls)
-				{
-					if(control.Text=="OK")
-					{
-						((Button)control).PerformClick();
-					}
-				}
-			});
+			WithDialog(delegate { ((Button)Find<Control>(form,"saveFileButtonEdit").Controls[0]).PerformClick(); },ClickOk);
 			Assert.Equal(saveTo,Find<Control>(form,"saveFileButtonEdit").Text);
 			Dates(form,new DateTime(2024,3,5),new DateTime(2024,3,6));
 			string log=Download(form);
