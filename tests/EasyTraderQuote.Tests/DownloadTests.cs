@@ -83,7 +83,7 @@ namespace EasyTraderQuote.Tests
 			Quotes("DELL","2024-03-05,50.00,51.00,49.00,50.50,700");
 			Form1 form=StartChecked();
 			// Save to: the folder chosen in the dialog is used, and kept.
-			string saveTo=Path.Combine(folder,"quotes","saved");
+			string saveTo=Path.Combine(folder,"saved");
 			Directory.CreateDirectory(saveTo);
 			Control panel=Find<Control>(form,"downloadDataePanel1");
 			((FolderBrowserDialog)panel.GetType().GetField("folderBrowserDialog1",BindingFlags.NonPublic|BindingFlags.Instance).GetValue(panel)).SelectedPath=saveTo;
