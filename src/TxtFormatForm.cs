@@ -1020,7 +1020,7 @@ namespace EasyTraderQuote
 		/// </summary>
 		private void closeButton_Click(object sender, System.EventArgs e)
 		{
-			this.Visible = false;
+			this.Close();
 			this.Dispose();
 		}
 		

@@ -187,6 +187,7 @@ namespace EasyTraderQuote.Tests
 		[Fact]
 		public void FormatDialogShowsTheExampleAndSetsTheProperty()
 		{
+			File.WriteAllText(Path.Combine(input,"ABC.TXT"),"01/02/2024,09:30:15,9,10,10.75,1000\n");
 			Form1 form=StartConvert(1,0);
 			TxtFormatProperty format=form.Property.inputTxtFormat;
 			WithDialog(delegate { Click(form,"inputTxtFormatButton"); },delegate(Form dialog)
@@ -195,10 +196,10 @@ namespace EasyTraderQuote.Tests
 				Assert.StartsWith("20050406\t24.4700\t24.9400\t24.4500\t24.6700\t78020200\r\n",shown.Text);
 				Find<ComboBox>(dialog,"delimiterComboBox").SelectedIndex=0;
 				Find<ComboBox>(dialog,"dateFormatComboBox").SelectedItem="MM/DD/YYYY";
-				Find<ComboBox>(dialog,"timeFormatComboBox").SelectedItem="HH:MM";
+				Find<ComboBox>(dialog,"timeFormatComboBox").SelectedItem="HH:MM:SS";
 				Find<ComboBox>(dialog,"comboBoxEdit2").SelectedIndex=1;
 				Find<ComboBox>(dialog,"comboBoxEdit3").SelectedIndex=7;
-				Assert.StartsWith("04/06/2005,16:00,,24.4500,24.6700,78020200\r\n04/07/2005,16:00,24.6700,",shown.Text);
+				Assert.StartsWith("04/06/2005,16:00:00,,24.4500,24.6700,78020200\r\n04/07/2005,16:00:00,24.6700,",shown.Text);
 
 				// A letter is refused by the mask, more than 12 fields by the handler.
 				TextBox fields=Find<TextBox>(dialog,"numFieldsTextEdit");
@@ -210,12 +211,20 @@ namespace EasyTraderQuote.Tests
 				Find<RadioButton>(dialog,"fileSymbolRadioButton").Checked=true;
 				Assert.Contains("Symbol line number can not be greater than skip line number!",WithDialog(delegate { Find<TextBox>(dialog,"fileSymbolTextBox").Text="2"; }));
 				Assert.Equal(0,format.symbolLineInFile);
+				Assert.False(format.isSymbolInFileName);
+				Find<RadioButton>(dialog,"fileNameSymbolRadioButton").Checked=true;
+				// Ended as the user ends it, with its own Close button.
+				Find<Button>(dialog,"closeButton").PerformClick();
 			});
 			Assert.Equal(',',format.delimiter);
 			Assert.Equal("MM/dd/yyyy",format.dateFormat);
-			Assert.Equal("HH:mm",format.timeFormat);
+			Assert.Equal("HH:mm:ss",format.timeFormat);
 			Assert.Equal(new int[]{0,1,7,4,5,6,7,8,10,10,10,10},format.fieldOrder);
-			Assert.False(format.isSymbolInFileName);
+			// The main window takes input again, and converts with the new format.
+			Assert.True(form.Enabled);
+			Click(form,"convertButton");
+			Assert.StartsWith("Work Done!  1 files converted sucessfully.  0 files failed.",Log(form));
+			Assert.Equal(new uint[]{20240102,0,0,100000,107500,0,1000},(uint[])DayRecords(Path.Combine(output,"ABC.day"))[0]);
 		}
 
 		[Fact]
