@@ -1243,10 +1243,9 @@ namespace EasyTraderQuote
 
 		private void downloadButton_Click(object sender, System.EventArgs e)
 		{
-			// The download runs on its own thread, so Cancel can clear isDownloading while it is
-			// in progress.
-			Thread t=new Thread(new ThreadStart(DownloadThreadStart));
-			t.Start();
+			// The download runs on the window's thread. StartDownload calls Application.DoEvents
+			// once per symbol, so a click on Cancel can clear isDownloading while it is in progress.
+			DownloadThreadStart();
 			
 		}
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.IO;
 using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -146,17 +145,6 @@ namespace EasyTraderQuote.Tests
 				texts+=Texts(child);
 			}
 			return texts;
-		}
-
-		protected static void WaitFor(Func<bool> condition)
-		{
-			DateTime end=DateTime.Now.AddSeconds(60);
-			while(!condition())
-			{
-				Assert.True(DateTime.Now<end,"timed out");
-				Application.DoEvents();
-				Thread.Sleep(20);
-			}
 		}
 
 		/// <summary>

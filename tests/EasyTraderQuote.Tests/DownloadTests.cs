@@ -3,7 +3,6 @@ using System.Collections;
 using System.IO;
 using System.Net;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -59,10 +58,8 @@ namespace EasyTraderQuote.Tests
 
 		private static string Download(Form1 form)
 		{
-			RichTextBox log=Find<RichTextBox>(form,"richTextBox1");
 			Click(form,"downloadButton");
-			WaitFor(delegate { return log.Text.Contains("Number of failed download"); });
-			return log.Text;
+			return Log(form);
 		}
 
 		private static string Log(Form1 form)
@@ -147,54 +144,22 @@ namespace EasyTraderQuote.Tests
 			Assert.Empty(DayRecords(DayFile("DELL")));
 		}
 
-		/// <summary>
-		/// Holds the first request until the test lets it go.
-		/// </summary>
-		private class GateProxy : IWebProxy
-		{
-			public ManualResetEvent Asked=new ManualResetEvent(false);
-			public ManualResetEvent Open=new ManualResetEvent(false);
-			private Uri proxy;
-
-			public GateProxy(int port)
-			{
-				proxy=new Uri("http://127.0.0.1:"+port+"/");
-			}
-
-			public ICredentials Credentials { get; set; }
-
-			public Uri GetProxy(Uri destination)
-			{
-				Asked.Set();
-				Open.WaitOne();
-				return proxy;
-			}
-
-			public bool IsBypassed(Uri host)
-			{
-				return false;
-			}
-		}
-
 		[Fact]
 		public void CancelStopsAfterTheCurrentSymbol()
 		{
 			Quotes("MSFT","2024-03-05,10.50,12.25,10.25,12.00,2000");
 			Quotes("DELL","2024-03-05,50.00,51.00,49.00,50.50,700");
-			GateProxy gate=new GateProxy(server.Port);
-			WebRequest.DefaultWebProxy=gate;
 			Form1 form=StartChecked();
 			Dates(form,new DateTime(2024,3,1),new DateTime(2024,3,31));
-			RichTextBox log=Find<RichTextBox>(form,"richTextBox1");
-			Click(form,"downloadButton");
-			WaitFor(delegate { return gate.Asked.WaitOne(0); });
-			Click(form,"cancelButton");
-			gate.Open.Set();
-			WaitFor(delegate { return log.Text.Contains("Number of failed download"); });
+			// The click on Cancel Dnld waits in the window's queue, as a user's click does, until
+			// the run's own DoEvents takes it while the first symbol is under way.
+			form.BeginInvoke(new MethodInvoker(Find<Button>(form,"cancelButton").PerformClick));
+			string log=Download(form);
 			Assert.Equal("Download canceled!",Find<Label>(form,"msgLabel").Text);
-			Assert.StartsWith("Number of successful download = 1\r\n",Log(form));
+			Assert.StartsWith("Number of successful download = 1\r\nNumber of failed download = 0\r\n",log);
 			Assert.Single(DayRecords(DayFile("MSFT")));
 			Assert.False(File.Exists(DayFile("DELL")));
+			Assert.True(Find<Button>(form,"downloadButton").Enabled);
 		}
 
 		[Fact]
