@@ -1037,8 +1037,7 @@ namespace EasyTraderQuote
 
 		private DateTime GetDateTimeFromTime(string time, string format, DateTime date)
 		{
-			// After lower-casing, 'm' means minute here. The format must contain h, m and s, or
-			// Convert.ToInt32 fails on the empty part.
+			// After lower-casing, 'm' means minute here. A format without s reads as second 0.
 			format = format.ToLower();
 			StringBuilder sbHour = new StringBuilder();
 			StringBuilder sbMinute = new StringBuilder();
@@ -1062,7 +1061,7 @@ namespace EasyTraderQuote
 			}
 			int hour = Convert.ToInt32(sbHour.ToString());
 			int minute = Convert.ToInt32(sbMinute.ToString());
-			int second = Convert.ToInt32(sbSecond.ToString());
+			int second = sbSecond.Length > 0 ? Convert.ToInt32(sbSecond.ToString()) : 0;
 			return new System.DateTime(date.Year, date.Month, date.Day, hour, minute, second);
 		}
 
