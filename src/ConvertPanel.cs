@@ -1029,6 +1029,9 @@ namespace EasyTraderQuote
 				}
 			}
 			int year = Convert.ToInt32(sbYear.ToString());
+			// A two-digit year pivots at 50, as downloaded dates do: "26" is 2026 and "99" is 1999.
+			if(sbYear.Length == 2)
+				year = year < 50 ? 2000 + year : 1900 + year;
 			int month = Convert.ToInt32(sbMonth.ToString());
 			int day = Convert.ToInt32(sbDay.ToString());
 			// Date-only rows get a fixed 16:00:00 time.

@@ -103,10 +103,11 @@ namespace EasyTraderQuote.Tests
 		[Fact]
 		public void ConvertsTxtToATxtFilePerInputFile()
 		{
-			File.WriteAllText(Path.Combine(input,"ABC.TXT"),"Date\tTime\tOpen\n20240402\t0930\t10.5\t11\t10\t10.75\t1000\n");
+			File.WriteAllText(Path.Combine(input,"ABC.TXT"),"Date\tTime\tOpen\n240402\t0930\t10.5\t11\t10\t10.75\t1000\n");
 			Form1 form=StartConvert(1,1);
 			form.Property.inputTxtFormat.skipLines=1;
 			form.Property.inputTxtFormat.numFields=7;
+			form.Property.inputTxtFormat.dateFormat="yyMMdd";
 			form.Property.inputTxtFormat.timeFormat="HHmm";
 			form.Property.inputTxtFormat.fieldOrder=new int[]{0,1,2,3,4,5,6,10,10,10,10,10};
 			CommaDateTimeSymbol(form.Property.outputTxtFormat);
