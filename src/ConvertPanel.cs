@@ -509,17 +509,19 @@ namespace EasyTraderQuote
 				}
 				
 				StockItem sItem = null;
+				string rowSymbol = null;
 				for(int i=0; i<list.Count; i++)
 				{
 					sItem = (StockItem)list[i];
 					// Here isSingleFile means the input file holds many symbols. A new .day file
-					// opens whenever the row symbol differs from the current one, and
-					// FileMode.Create overwrites it, so rows of one symbol must be contiguous.
-					if(property.inputTxtFormat.isSingleFile && symbol != sItem.symbol)
+					// opens whenever the row symbol differs from the one before it, as read
+					// before any trim or mapping, and FileMode.Create overwrites it, so rows of
+					// one symbol must be contiguous.
+					if(property.inputTxtFormat.isSingleFile && rowSymbol != sItem.symbol)
 					{
 						if(writer != null)
 							writer.Close();
-						symbol = sItem.symbol;
+						symbol = rowSymbol = sItem.symbol;
 						if(!property.isUseSymbolMap)
 						{
 							if(property.outputTxtFormat.skipFirstCharInSymbol < symbol.Length)
@@ -651,14 +653,16 @@ namespace EasyTraderQuote
 				}
 				
 				StockItem sItem = null;
+				string rowSymbol = null;
 				for(int i=0; i<list.Count; i++)
 				{
 					sItem = (StockItem)list[i];
-					if(property.inputTxtFormat.isSingleFile && symbol != sItem.symbol)
+					bool isNewFile = i == 0;
+					if(property.inputTxtFormat.isSingleFile && rowSymbol != sItem.symbol)
 					{
 						if(writer != null)
 							writer.Close();
-						symbol = sItem.symbol;
+						symbol = rowSymbol = sItem.symbol;
 						if(!property.isUseSymbolMap)
 						{
 							if(property.outputTxtFormat.skipFirstCharInSymbol < symbol.Length)
@@ -671,12 +675,13 @@ namespace EasyTraderQuote
 
 						newFilePath = outputDirectory + "\\" + symbol + "." + property.outputTxtFormat.fileExt;
 						writer = new StreamWriter(newFilePath, false);
+						isNewFile = true;
 					}
-					// This writes min(skipLines, symbolLineInFile) lines, and line
-					// symbolLineInFile holds the symbol. For example, skipLines 3 and
+					// At the top of each file this writes min(skipLines, symbolLineInFile) lines,
+					// and line symbolLineInFile holds the symbol. For example, skipLines 3 and
 					// symbolLineInFile 2 give a blank line, then the symbol. A symbolLineInFile of
 					// 0 writes nothing.
-					for(int j=0; j<property.outputTxtFormat.skipLines && j<property.outputTxtFormat.symbolLineInFile; j++)
+					for(int j=0; isNewFile && j<property.outputTxtFormat.skipLines && j<property.outputTxtFormat.symbolLineInFile; j++)
 					{
 						if(j == property.outputTxtFormat.symbolLineInFile - 1)
 							writer.WriteLine(symbol);

@@ -834,8 +834,8 @@ namespace EasyTraderQuote
 				bool hasAnyQuote=true;
 				//the MSN only supply historical 3 years data per request
 				{
-					//decide the search range is less than 3 years
-					int srange=endDT.Year-startDT.Year;
+					//decide the search range is less than 3 years (srange is in months)
+					int srange=(endDT.Year-startDT.Year)*12+endDT.Month-startDT.Month;
 					int from_yy=0;
 					int from_yy2=0;
 					int to_yy2=0;
@@ -843,17 +843,18 @@ namespace EasyTraderQuote
 					bool quit=false;
 					// One request covers at most three years, so longer ranges are fetched in
 					// slices. For a start in June 2000 and an end in November 2008 the requests
-					// are 6/2000 to 5/2003, 6/2003 to 5/2006 and 6/2006 to 11/2008. After that
-					// from_yy2 reaches 2008 and the loop ends.
-					if(srange>3) //if range >3 years
+					// are 6/2000 to 5/2003, 6/2003 to 5/2006 and 6/2006 to 11/2008; a start in
+					// January gives slices from January to December. After that the next slice
+					// would start past the end and the loop ends.
+					if(srange>=36) //if range >3 years
 					{
 						//month=1
 						if(startDT.Month==1)
 						{
-							to_yy2=startDT.Year+3;
-							to_m2=1;
+							to_yy2=startDT.Year+2;
+							to_m2=12;
 							from_yy2=startDT.Year;
-							from_yy=2;
+							from_yy=1;
 		
 						}
 						else
@@ -876,7 +877,7 @@ namespace EasyTraderQuote
 						quit=true;
 					}
 					
-					while(from_yy2<endDT.Year||quit)
+					while(from_yy2*12+from_yy<=endDT.Year*12+endDT.Month||quit)
 					{
 						quit=false;
 						// C5 and C6 take the start month and year of this slice; C7 and C8 take
@@ -909,16 +910,16 @@ namespace EasyTraderQuote
 								}
 							}
 							//next quote
-							srange=endDT.Year-to_yy2;
+							srange=(endDT.Year-from_yy2-3)*12+endDT.Month-from_yy;
 							//if the range is large than 3 years
-							if(srange>3)
+							if(srange>=36)
 							{
-								from_yy2=to_yy2;
-								to_yy2=from_yy2+3;
+								from_yy2+=3;
+								to_yy2+=3;
 							}
 							else
 							{
-								from_yy2=to_yy2;
+								from_yy2+=3;
 								to_yy2=endDT.Year;
 								to_m2=endDT.Month;
 							}
@@ -933,9 +934,9 @@ namespace EasyTraderQuote
 						catch(Exception e)
 						{
 							// A failure is logged and counted only when the failing slice reaches
-							// endDT.Year. If an earlier slice fails, the loop moves on to the next
+							// endDT's month. If an earlier slice fails, the loop moves on to the next
 							// one.
-							if(to_yy2==endDT.Year)
+							if(to_yy2==endDT.Year&&to_m2==endDT.Month)
 							{
 								AddToErrorMsg(symbol);
 								failNumber++;
@@ -943,16 +944,16 @@ namespace EasyTraderQuote
 								richTextBox1.Text="download quote Error! "+symbol+" "+e.Message+"\r\n"+richTextBox1.Text;
 							}
 							//next quote
-							srange=endDT.Year-to_yy2;
+							srange=(endDT.Year-from_yy2-3)*12+endDT.Month-from_yy;
 							//if the range is large than 3 years
-							if(srange>3)
+							if(srange>=36)
 							{
-								from_yy2=to_yy2;
-								to_yy2=from_yy2+3;
+								from_yy2+=3;
+								to_yy2+=3;
 							}
 							else
 							{
-								from_yy2=to_yy2;
+								from_yy2+=3;
 								to_yy2=endDT.Year;
 								to_m2=endDT.Month;
 							}
@@ -1051,10 +1052,11 @@ namespace EasyTraderQuote
 		{
 			StreamWriter dataWriter=null;
 			BinaryWriter binaryWriter=null;
+			StreamReader sr=null;
 			try
 			{
 				WebClient webClient=new WebClient();
-				StreamReader sr=new StreamReader(symbolListFile);
+				sr=new StreamReader(symbolListFile);
 				//if there is no data dir then create one
 				DirectoryInfo tradeDirInfo=Directory.GetParent(symbolListFile);
 				// Files go under the save path, then the list's folder name, then the list file
@@ -1153,6 +1155,7 @@ namespace EasyTraderQuote
 			{
 				if(dataWriter!=null) dataWriter.Close();
 				if(binaryWriter!=null) binaryWriter.Close();
+				if(sr!=null) sr.Close();
 				richTextBox1.Text=e.Message+"\r\n"+richTextBox1.Text;
 			}
 		}
@@ -1176,6 +1179,7 @@ namespace EasyTraderQuote
 						tot++;
 					}
 				}
+				sr.Close();
 			}
 			catch(Exception)
 			{

@@ -1338,18 +1338,21 @@ namespace EasyTraderQuote
 		private void fileNameSymbolSkipTextEdit_EditValueChanged(object sender, System.EventArgs e)
 		{
 			string skipChar = fileNameSymbolSkipTextEdit.Text.Trim();
-			if(skipChar.Length > 0)
+			int n;
+			// The mask lets a lone "-" through while a number is typed; it keeps the previous value.
+			if(skipChar.Length > 0 && Int32.TryParse(skipChar, out n))
 			{
-				txtProp.skipFirstCharInSymbol = Convert.ToInt32(skipChar);
+				txtProp.skipFirstCharInSymbol = n;
 			}
 		}
 
 		private void fileNameSymbolSkipLastTextEdit_EditValueChanged(object sender, System.EventArgs e)
 		{
 			string skipChar = fileNameSymbolSkipLastTextEdit.Text.Trim();
-			if(skipChar.Length > 0)
+			int n;
+			if(skipChar.Length > 0 && Int32.TryParse(skipChar, out n))
 			{
-				txtProp.skipLastCharInSymbol = Convert.ToInt32(skipChar);
+				txtProp.skipLastCharInSymbol = n;
 			}		
 		}
 	}

@@ -133,6 +133,11 @@ namespace QuoteServer
 				// From the first day of month C5 in year C6 to the last day of month C7 in year C8.
 				DateTime start=new DateTime(Number(query,"C6"),Number(query,"C5"),1);
 				DateTime end=new DateTime(Number(query,"C8"),Number(query,"C7"),1).AddMonths(1).AddDays(-1);
+				// It supplies three years a request at most: a longer request loses its earliest rows.
+				if(end.AddYears(-3)>=start)
+				{
+					start=end.AddYears(-3).AddDays(1);
+				}
 				ArrayList rows=Rows((string)query["Symbol"],start,end);
 				sb.Append("Stock quote history\r\n"+((string)query["Symbol"]).ToUpper()+"\r\n"
 					+start.ToString("M/d/yyyy",inv)+" - "+end.ToString("M/d/yyyy",inv)+"\r\n\r\nDaily\r\nDate,Open,High,Low,Close,Volume\r\n");

@@ -88,6 +88,17 @@ namespace EasyTraderQuote.Tests
 			Assert.Equal(2,DayRecords(Path.Combine(output,"AAA.day")).Count);
 			Assert.Single(DayRecords(Path.Combine(output,"BBB.day")));
 			Assert.False(File.Exists(Path.Combine(output,"ALL.day")));
+
+			// A trim of the written symbols still keeps each security's rows in one file, and a
+			// text file's symbol line heads it once.
+			form.Property.outputTxtFormat.skipFirstCharInSymbol=1;
+			Click(form,"convertButton");
+			Assert.Equal(2,DayRecords(Path.Combine(output,"AA.day")).Count);
+			Find<ComboBox>(form,"outputComboBox").SelectedIndex=1;
+			form.Property.outputTxtFormat.skipLines=1;
+			form.Property.outputTxtFormat.symbolLineInFile=1;
+			Click(form,"convertButton");
+			Assert.Equal(new string[]{"AA","20240102\t10\t11\t9\t10.5\t100","20240103\t10\t11\t9\t10.5\t100"},File.ReadAllLines(Path.Combine(output,"AA.TXT")));
 		}
 
 		private static void CommaDateTimeSymbol(TxtFormatProperty format)
@@ -103,7 +114,7 @@ namespace EasyTraderQuote.Tests
 		[Fact]
 		public void ConvertsTxtToATxtFilePerInputFile()
 		{
-			File.WriteAllText(Path.Combine(input,"ABC.TXT"),"Date\tTime\tOpen\n240402\t0930\t10.5\t11\t10\t10.75\t1000\n");
+			File.WriteAllText(Path.Combine(input,"ABC.TXT"),"Date\tTime\tOpen\n240402\t0930\t10.5\t11\t10\t10.75\t1000\n240403\t1600\t1\t2\t1\t2\t5\n");
 			Form1 form=StartConvert(1,1);
 			form.Property.inputTxtFormat.skipLines=1;
 			form.Property.inputTxtFormat.numFields=7;
@@ -111,9 +122,12 @@ namespace EasyTraderQuote.Tests
 			form.Property.inputTxtFormat.timeFormat="HHmm";
 			form.Property.inputTxtFormat.fieldOrder=new int[]{0,1,2,3,4,5,6,10,10,10,10,10};
 			CommaDateTimeSymbol(form.Property.outputTxtFormat);
+			// Two header lines, the second the symbol, head the file once.
+			form.Property.outputTxtFormat.skipLines=2;
+			form.Property.outputTxtFormat.symbolLineInFile=2;
 			Click(form,"convertButton");
 			Assert.StartsWith("Work Done!  1 files converted sucessfully.  0 files failed.",Log(form));
-			Assert.Equal(new string[]{"ABC,04/02/2024,09:30,10.5,10.75"},File.ReadAllLines(Path.Combine(output,"ABC.csv")));
+			Assert.Equal(new string[]{"","ABC","ABC,04/02/2024,09:30,10.5,10.75","ABC,04/03/2024,16:00,1,2"},File.ReadAllLines(Path.Combine(output,"ABC.csv")));
 		}
 
 		[Fact]
@@ -214,6 +228,10 @@ namespace EasyTraderQuote.Tests
 				Assert.Equal(0,format.symbolLineInFile);
 				Assert.False(format.isSymbolInFileName);
 				Find<RadioButton>(dialog,"fileNameSymbolRadioButton").Checked=true;
+				// A lone "-", let through by the trims' masks, keeps the trims.
+				Find<TextBox>(dialog,"fileNameSymbolSkipTextEdit").Text="-";
+				Find<TextBox>(dialog,"fileNameSymbolSkipLastTextEdit").Text="-";
+				Assert.Equal(0,format.skipFirstCharInSymbol+format.skipLastCharInSymbol);
 				// Ended as the user ends it, with its own Close button.
 				Find<Button>(dialog,"closeButton").PerformClick();
 			});

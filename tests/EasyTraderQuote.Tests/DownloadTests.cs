@@ -142,6 +142,15 @@ namespace EasyTraderQuote.Tests
 			}
 			Assert.Equal(new uint[]{20190615,10000,20000,5000,15000,0,6},(uint[])records[0]);
 			Assert.Empty(DayRecords(DayFile("DELL")));
+
+			// A start in January, past three years or ending three years on, loses neither end.
+			Dates(form,new DateTime(2019,1,10),new DateTime(2023,8,20));
+			Download(form);
+			Assert.Equal(56,DayRecords(DayFile("MSFT")).Count);
+			Dates(form,new DateTime(2019,1,10),new DateTime(2022,12,20));
+			Download(form);
+			Assert.Equal(48,DayRecords(DayFile("MSFT")).Count);
+			Assert.Equal(20190115u,((uint[])DayRecords(DayFile("MSFT"))[0])[0]);
 		}
 
 		[Fact]
