@@ -871,9 +871,8 @@ namespace EasyTraderQuote
 						to_m2=endDT.Month;
 						from_yy2=startDT.Year;
 						from_yy=startDT.Month;
-						// quit forces one pass when the range fits in a single request. Without
-						// it, a start and end in the same year would never enter the loop, because
-						// from_yy2 already equals endDT.Year.
+						// quit forces one pass when the range fits in a single request, even when
+						// the start month falls after the end month and the loop test alone fails.
 						quit=true;
 					}
 					
