@@ -18,11 +18,11 @@ namespace EasyTraderQuote
 		private System.Windows.Forms.GroupBox outputGroupBox;
 		private DevExpress.XtraEditors.ButtonEdit inputPathButton;
 		private DevExpress.XtraEditors.ButtonEdit outputPathButton;
-		private System.Windows.Forms.Label inpuPathLabel;
+		private System.Windows.Forms.Label inputPathLabel;
 		private System.Windows.Forms.Label outputPathLabel;
 		private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog1;
 		private DevExpress.XtraEditors.SimpleButton convertButton;
-		private DevExpress.XtraEditors.ComboBoxEdit inpurtComboBox;
+		private DevExpress.XtraEditors.ComboBoxEdit inputComboBox;
 		private System.Windows.Forms.Label inputFormatLabel;
 		private DevExpress.XtraEditors.SimpleButton inputTxtFormatButton;
 		private DevExpress.XtraEditors.SimpleButton outputTxtFormatButton;
@@ -38,7 +38,7 @@ namespace EasyTraderQuote
 
 		private Property property;
 		private DevExpress.XtraEditors.CheckEdit symbolMapCheckEdit;
-		private DevExpress.XtraEditors.ButtonEdit symbolMaputtonEdit;
+		private DevExpress.XtraEditors.ButtonEdit symbolMapButtonEdit;
 		private System.Windows.Forms.OpenFileDialog openFileDialog1;
 
 		private string txtFormatStr = "TXT Format Setup";
@@ -76,8 +76,8 @@ namespace EasyTraderQuote
 			folderBrowserDialog2.SelectedPath = property.outputPath;
 			outputPathButton.Text = folderBrowserDialog2.SelectedPath;
 
-			inpurtComboBox.SelectedIndex = property.convertInputFormat;
-			if(inpurtComboBox.SelectedIndex == 0)
+			inputComboBox.SelectedIndex = property.convertInputFormat;
+			if(inputComboBox.SelectedIndex == 0)
 				inputTxtFormatButton.Text = etFormatStr;
 			else
 				inputTxtFormatButton.Text = txtFormatStr;
@@ -89,16 +89,16 @@ namespace EasyTraderQuote
 				outputTxtFormatButton.Text = txtFormatStr;
 
 
-			symbolMaputtonEdit.Text = property.symbolMapPath;
+			symbolMapButtonEdit.Text = property.symbolMapPath;
 			if(property.isUseSymbolMap)
 			{
 				symbolMapCheckEdit.Checked = true;
-				symbolMaputtonEdit.Enabled = true;
+				symbolMapButtonEdit.Enabled = true;
 			}
 			else
 			{
 				symbolMapCheckEdit.Checked = false;
-				symbolMaputtonEdit.Enabled = false;
+				symbolMapButtonEdit.Enabled = false;
 			}
 		}
 
@@ -127,11 +127,11 @@ namespace EasyTraderQuote
 			this.inputGroupBox = new System.Windows.Forms.GroupBox();
 			this.inputTxtFormatButton = new DevExpress.XtraEditors.SimpleButton();
 			this.inputFormatLabel = new System.Windows.Forms.Label();
-			this.inpurtComboBox = new DevExpress.XtraEditors.ComboBoxEdit();
-			this.inpuPathLabel = new System.Windows.Forms.Label();
+			this.inputComboBox = new DevExpress.XtraEditors.ComboBoxEdit();
+			this.inputPathLabel = new System.Windows.Forms.Label();
 			this.inputPathButton = new DevExpress.XtraEditors.ButtonEdit();
 			this.outputGroupBox = new System.Windows.Forms.GroupBox();
-			this.symbolMaputtonEdit = new DevExpress.XtraEditors.ButtonEdit();
+			this.symbolMapButtonEdit = new DevExpress.XtraEditors.ButtonEdit();
 			this.symbolMapCheckEdit = new DevExpress.XtraEditors.CheckEdit();
 			this.label1 = new System.Windows.Forms.Label();
 			this.outputComboBox = new DevExpress.XtraEditors.ComboBoxEdit();
@@ -146,10 +146,10 @@ namespace EasyTraderQuote
 			this.folderBrowserDialog2 = new System.Windows.Forms.FolderBrowserDialog();
 			this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
 			this.inputGroupBox.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)(this.inpurtComboBox.Properties)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.inputComboBox.Properties)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.inputPathButton.Properties)).BeginInit();
 			this.outputGroupBox.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)(this.symbolMaputtonEdit.Properties)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.symbolMapButtonEdit.Properties)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.symbolMapCheckEdit.Properties)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.outputComboBox.Properties)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.outputPathButton.Properties)).BeginInit();
@@ -160,8 +160,8 @@ namespace EasyTraderQuote
 			// 
 			this.inputGroupBox.Controls.Add(this.inputTxtFormatButton);
 			this.inputGroupBox.Controls.Add(this.inputFormatLabel);
-			this.inputGroupBox.Controls.Add(this.inpurtComboBox);
-			this.inputGroupBox.Controls.Add(this.inpuPathLabel);
+			this.inputGroupBox.Controls.Add(this.inputComboBox);
+			this.inputGroupBox.Controls.Add(this.inputPathLabel);
 			this.inputGroupBox.Controls.Add(this.inputPathButton);
 			this.inputGroupBox.Location = new System.Drawing.Point(24, 16);
 			this.inputGroupBox.Name = "inputGroupBox";
@@ -188,29 +188,29 @@ namespace EasyTraderQuote
 			this.inputFormatLabel.Text = "Input Format:";
 			this.inputFormatLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 			// 
-			// inpurtComboBox
+			// inputComboBox
 			// 
-			this.inpurtComboBox.EditValue = "TXT Format";
-			this.inpurtComboBox.Location = new System.Drawing.Point(128, 24);
-			this.inpurtComboBox.Name = "inpurtComboBox";
-			this.inpurtComboBox.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
+			this.inputComboBox.EditValue = "TXT Format";
+			this.inputComboBox.Location = new System.Drawing.Point(128, 24);
+			this.inputComboBox.Name = "inputComboBox";
+			this.inputComboBox.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
 			new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
-			this.inpurtComboBox.Properties.Items.AddRange(new object[] {
+			this.inputComboBox.Properties.Items.AddRange(new object[] {
 			"EasyTrader Format",
 			"TXT Format"});
-			this.inpurtComboBox.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
-			this.inpurtComboBox.Size = new System.Drawing.Size(144, 21);
-			this.inpurtComboBox.TabIndex = 2;
-			this.inpurtComboBox.SelectedIndexChanged += new System.EventHandler(this.inpurtComboBox_SelectedIndexChanged);
+			this.inputComboBox.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
+			this.inputComboBox.Size = new System.Drawing.Size(144, 21);
+			this.inputComboBox.TabIndex = 2;
+			this.inputComboBox.SelectedIndexChanged += new System.EventHandler(this.inputComboBox_SelectedIndexChanged);
 			// 
-			// inpuPathLabel
+			// inputPathLabel
 			// 
-			this.inpuPathLabel.Location = new System.Drawing.Point(24, 64);
-			this.inpuPathLabel.Name = "inpuPathLabel";
-			this.inpuPathLabel.Size = new System.Drawing.Size(88, 21);
-			this.inpuPathLabel.TabIndex = 1;
-			this.inpuPathLabel.Text = "Input Path:";
-			this.inpuPathLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+			this.inputPathLabel.Location = new System.Drawing.Point(24, 64);
+			this.inputPathLabel.Name = "inputPathLabel";
+			this.inputPathLabel.Size = new System.Drawing.Size(88, 21);
+			this.inputPathLabel.TabIndex = 1;
+			this.inputPathLabel.Text = "Input Path:";
+			this.inputPathLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 			// 
 			// inputPathButton
 			// 
@@ -226,7 +226,7 @@ namespace EasyTraderQuote
 			// 
 			// outputGroupBox
 			// 
-			this.outputGroupBox.Controls.Add(this.symbolMaputtonEdit);
+			this.outputGroupBox.Controls.Add(this.symbolMapButtonEdit);
 			this.outputGroupBox.Controls.Add(this.symbolMapCheckEdit);
 			this.outputGroupBox.Controls.Add(this.label1);
 			this.outputGroupBox.Controls.Add(this.outputComboBox);
@@ -240,16 +240,16 @@ namespace EasyTraderQuote
 			this.outputGroupBox.TabStop = false;
 			this.outputGroupBox.Text = "Output";
 			// 
-			// symbolMaputtonEdit
+			// symbolMapButtonEdit
 			// 
-			this.symbolMaputtonEdit.EditValue = "c:\\";
-			this.symbolMaputtonEdit.Location = new System.Drawing.Point(128, 104);
-			this.symbolMaputtonEdit.Name = "symbolMaputtonEdit";
-			this.symbolMaputtonEdit.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
+			this.symbolMapButtonEdit.EditValue = "c:\\";
+			this.symbolMapButtonEdit.Location = new System.Drawing.Point(128, 104);
+			this.symbolMapButtonEdit.Name = "symbolMapButtonEdit";
+			this.symbolMapButtonEdit.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
 			new DevExpress.XtraEditors.Controls.EditorButton()});
-			this.symbolMaputtonEdit.Size = new System.Drawing.Size(304, 21);
-			this.symbolMaputtonEdit.TabIndex = 6;
-			this.symbolMaputtonEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.symbolMaputtonEdit_ButtonClick);
+			this.symbolMapButtonEdit.Size = new System.Drawing.Size(304, 21);
+			this.symbolMapButtonEdit.TabIndex = 6;
+			this.symbolMapButtonEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.symbolMapButtonEdit_ButtonClick);
 			// 
 			// symbolMapCheckEdit
 			// 
@@ -362,10 +362,10 @@ namespace EasyTraderQuote
 			this.Name = "ConvertPanel";
 			this.Size = new System.Drawing.Size(544, 504);
 			this.inputGroupBox.ResumeLayout(false);
-			((System.ComponentModel.ISupportInitialize)(this.inpurtComboBox.Properties)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.inputComboBox.Properties)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.inputPathButton.Properties)).EndInit();
 			this.outputGroupBox.ResumeLayout(false);
-			((System.ComponentModel.ISupportInitialize)(this.symbolMaputtonEdit.Properties)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.symbolMapButtonEdit.Properties)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.symbolMapCheckEdit.Properties)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.outputComboBox.Properties)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.outputPathButton.Properties)).EndInit();
@@ -398,7 +398,6 @@ namespace EasyTraderQuote
 					return;
 				}
 				outputPathButton.Text = folderBrowserDialog2.SelectedPath;
-				string[] strs = Directory.GetFiles(folderBrowserDialog2.SelectedPath);
 				property.outputPath = folderBrowserDialog2.SelectedPath;
 			}
 		}
@@ -1203,9 +1202,9 @@ namespace EasyTraderQuote
 
 		#region ComboBox Click Events
 
-		private void inpurtComboBox_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void inputComboBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			int index = inpurtComboBox.SelectedIndex;
+			int index = inputComboBox.SelectedIndex;
 			if(index == 0)
 				inputTxtFormatButton.Text = etFormatStr;
 			else
@@ -1227,12 +1226,12 @@ namespace EasyTraderQuote
 		{
 			property.isUseSymbolMap = symbolMapCheckEdit.Checked;
 			if(property.isUseSymbolMap)
-				symbolMaputtonEdit.Enabled = true;
+				symbolMapButtonEdit.Enabled = true;
 			else
-				symbolMaputtonEdit.Enabled = false;
+				symbolMapButtonEdit.Enabled = false;
 		}
 
-		private void symbolMaputtonEdit_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
+		private void symbolMapButtonEdit_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
 		{
 			openFileDialog1.InitialDirectory = "c:\\";
 			openFileDialog1.Filter = "txt files (*.txt)|*.txt|All files (*.*)|*.*";
@@ -1243,7 +1242,7 @@ namespace EasyTraderQuote
 			{
 				// Only the first chosen file is used.
 				property.symbolMapPath = openFileDialog1.FileNames[0];
-				symbolMaputtonEdit.Text = property.symbolMapPath;
+				symbolMapButtonEdit.Text = property.symbolMapPath;
 			}
 		}
 
