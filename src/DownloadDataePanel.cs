@@ -10,7 +10,6 @@ using System.IO;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using System.Diagnostics;
-using System.Threading;
 
 namespace EasyTraderQuote
 {
@@ -71,7 +70,8 @@ namespace EasyTraderQuote
 		private Hashtable viewTable=new Hashtable();
 		private bool hasInit=false;
 
-		public DownloadDataePanel()		{
+		public DownloadDataePanel()
+		{
 			InitializeComponent();
 			System.DateTime now=System.DateTime.Now;
 			// Both dates start at midnight today, overriding the designer values.
@@ -562,7 +562,7 @@ namespace EasyTraderQuote
 			this.Controls.Add(this.downloadButton);
 			this.Name = "DownloadDataePanel";
 			this.Size = new System.Drawing.Size(544, 490);
-			this.VisibleChanged += new System.EventHandler(this.UpdateDatabasePanel_VisibleChanged);
+			this.VisibleChanged += new System.EventHandler(this.DownloadDataePanel_VisibleChanged);
 			this.symbolListGroupBox.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.treeList1)).EndInit();
 			this.viewGroupBox.ResumeLayout(false);
@@ -583,7 +583,7 @@ namespace EasyTraderQuote
 		}
 		#endregion
 
-		private void UpdateDatabasePanel_VisibleChanged(object sender, System.EventArgs e)
+		private void DownloadDataePanel_VisibleChanged(object sender, System.EventArgs e)
 		{
 		}
 
@@ -650,22 +650,22 @@ namespace EasyTraderQuote
 			try
 			{
 				sp=quoteLine.Split(",".ToCharArray());
-				string datastr=sp[0]; //data=sp[0]
+				string dateStr=sp[0];
 				// Empty entries, which the CR/LF split leaves between lines, and overlong first
 				// fields are skipped quietly with MinValue. Anything else that fails to parse,
 				// such as a header row, falls into the catch and is logged.
-				if(datastr.Length<=0||datastr.Length>20)
+				if(dateStr.Length<=0||dateStr.Length>20)
 				{
 					return DateTime.MinValue;
 				}
-				DateTime dt=GetDate(datastr);
+				DateTime dt=GetDate(dateStr);
 				string line=symbol+","+dt.ToString("yyyyMMdd")+","+sp[1]+","+sp[2]+","+sp[3]+","+sp[4]+","+sp[5];
 				dataWriter.WriteLine(line);
 				return dt;
 			}
 			catch(Exception e)
 			{
-				richTextBox1.Text="download quote Error! "+symbol+"  "+quoteLine+" "+e.Message+"\r\n"+richTextBox1.Text;;
+				richTextBox1.Text="download quote Error! "+symbol+"  "+quoteLine+" "+e.Message+"\r\n"+richTextBox1.Text;
 				AddToErrorMsg(symbol);
 				// In end-of-day mode each symbol has one row, and the caller adds a success after
 				// this returns. This decrement plus that increment leaves the symbol counted only
@@ -686,12 +686,12 @@ namespace EasyTraderQuote
 			try
 			{
 				sp=quoteLine.Split(",".ToCharArray());
-				string datastr=sp[0]; //data=sp[0]
-				if(datastr.Length<=0||datastr.Length>20)
+				string dateStr=sp[0];
+				if(dateStr.Length<=0||dateStr.Length>20)
 				{
 					return DateTime.MinValue;
 				}
-				DateTime dt=GetDate(datastr);
+				DateTime dt=GetDate(dateStr);
 				// The date is stored as the number yyyyMMdd, so 9 April 2005 becomes 20050409.
 				uint date=Convert.ToUInt32(dt.ToString("yyyyMMdd"));
 				// Prices are stored as fixed point with four decimals, so 27.08 becomes 270800. A
@@ -730,7 +730,7 @@ namespace EasyTraderQuote
 			}
 			catch(Exception e)
 			{
-				richTextBox1.Text="download quote Error! "+symbol+"  "+quoteLine+" "+e.Message+"\r\n"+richTextBox1.Text;;
+				richTextBox1.Text="download quote Error! "+symbol+"  "+quoteLine+" "+e.Message+"\r\n"+richTextBox1.Text;
 				AddToErrorMsg(symbol);
 				// Same counting rule as in writeYahooQuoteToTxtFile.
 				if(property.isTodayEODQuote)
@@ -973,19 +973,19 @@ namespace EasyTraderQuote
 			try
 			{
 				sp=quoteLine.Split(",".ToCharArray());
-				string datastr=sp[0]; //data=sp[0]
-				if(datastr.Length<=0||datastr.Length>20)
+				string dateStr=sp[0];
+				if(dateStr.Length<=0||dateStr.Length>20)
 				{
 					return DateTime.MinValue;
 				}
-				DateTime dt=GetDate(datastr);
+				DateTime dt=GetDate(dateStr);
 				string line=symbol+","+dt.ToString("yyyyMMdd")+","+sp[1]+","+sp[2]+","+sp[3]+","+sp[4]+","+sp[5];
 				dataWriter.WriteLine(line);
 				return dt;
 			}
 			catch(Exception e)
 			{
-				richTextBox1.Text="download quote Error! "+symbol+"  "+quoteLine+" "+e.Message+"\r\n"+richTextBox1.Text;;
+				richTextBox1.Text="download quote Error! "+symbol+"  "+quoteLine+" "+e.Message+"\r\n"+richTextBox1.Text;
 				AddToErrorMsg(symbol);
 				if(property.isTodayEODQuote)
 				{
@@ -1002,12 +1002,12 @@ namespace EasyTraderQuote
 			try
 			{
 				sp=quoteLine.Split(",".ToCharArray());
-				string datastr=sp[0]; //data=sp[0]
-				if(datastr.Length<=0||datastr.Length>20)
+				string dateStr=sp[0];
+				if(dateStr.Length<=0||dateStr.Length>20)
 				{
 					return DateTime.MinValue;
 				}
-				DateTime dt=GetDate(datastr);
+				DateTime dt=GetDate(dateStr);
 				uint date=Convert.ToUInt32(dt.ToString("yyyyMMdd"));
 				uint open=Convert.ToUInt32(Convert.ToDouble(sp[1])*10000);
 				uint high=Convert.ToUInt32(Convert.ToDouble(sp[2])*10000);
@@ -1036,7 +1036,7 @@ namespace EasyTraderQuote
 			}
 			catch(Exception e)
 			{
-				richTextBox1.Text="download quote Error! "+symbol+"  "+quoteLine+" "+e.Message+"\r\n"+richTextBox1.Text;;
+				richTextBox1.Text="download quote Error! "+symbol+"  "+quoteLine+" "+e.Message+"\r\n"+richTextBox1.Text;
 				AddToErrorMsg(symbol);
 				if(property.isTodayEODQuote)
 				{
@@ -1068,7 +1068,7 @@ namespace EasyTraderQuote
 
 				int tot=1;
                 
-				string line="";string sn="";string symbol="";string msnSym="";
+				string line="";string yahooSym="";string symbol="";string msnSym="";
 				string[] sp=null;
 
 				// The first line of a list is a header. CountLines skips it too, so the progress
@@ -1090,7 +1090,7 @@ namespace EasyTraderQuote
 						if(binaryWriter!=null) binaryWriter.Close();
 						continue;
 					}
-					symbol=sp[0];sn=sp[1];msnSym=sp[2];
+					symbol=sp[0];yahooSym=sp[1];msnSym=sp[2];
 					msgLabel.Text="Working on ... "+symbol;
 					progressBarControl1.Position += 1;
 					Application.DoEvents();
@@ -1130,12 +1130,12 @@ namespace EasyTraderQuote
 						//if choose todayEOQ quote
 						if(property.isTodayEODQuote)
 						{
-							UpdateEODQuoteFromYahoo(sn,webClient,dataWriter,binaryWriter,startDateEdit.DateTime,endDateEdit.DateTime);
+							UpdateEODQuoteFromYahoo(yahooSym,webClient,dataWriter,binaryWriter,startDateEdit.DateTime,endDateEdit.DateTime);
 						}
 						//History Quote
 						else
 						{
-							UpdateHistoryQuoteFromYahoo(sn,webClient,dataWriter,binaryWriter,startDateEdit.DateTime,endDateEdit.DateTime);
+							UpdateHistoryQuoteFromYahoo(yahooSym,webClient,dataWriter,binaryWriter,startDateEdit.DateTime,endDateEdit.DateTime);
 						}
 					}
 					//2 . MSN
@@ -1186,7 +1186,7 @@ namespace EasyTraderQuote
 			return tot;
 		}
 
-		private void DownloadThreadStart()
+		private void DownloadCheckedLists()
 		{
 			ArrayList aList=new ArrayList();
 			CheckedItemsInfo(aList);
@@ -1248,7 +1248,7 @@ namespace EasyTraderQuote
 		{
 			// The download runs on the window's thread. StartDownload calls Application.DoEvents
 			// once per symbol, so a click on Cancel can clear isDownloading while it is in progress.
-			DownloadThreadStart();
+			DownloadCheckedLists();
 			
 		}
 
