@@ -5,7 +5,6 @@ namespace EasyTraderQuote
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using DevExpress.XtraEditors;
-	using DevExpress.XtraTreeList;
 
 	public partial class TxtFormatForm : System.Windows.Forms.Form
 	{
@@ -179,9 +178,9 @@ namespace EasyTraderQuote
 				fileSymbolRadioButton.Checked = true;
 			}
 
-			fileSymbolTextBox.Text = (txtProp.symbolLineInFile).ToString();
-			fileNameSymbolSkipTextEdit.Text = (txtProp.skipFirstCharInSymbol).ToString();
-			fileNameSymbolSkipLastTextEdit.Text = (txtProp.skipLastCharInSymbol).ToString();
+			fileSymbolTextBox.Text = txtProp.symbolLineInFile.ToString();
+			fileNameSymbolSkipTextEdit.Text = txtProp.skipFirstCharInSymbol.ToString();
+			fileNameSymbolSkipLastTextEdit.Text = txtProp.skipLastCharInSymbol.ToString();
 
 			// For output with the symbol map in use, the character-trimming fields are disabled.
 			if(property.isUseSymbolMap && (!isInput))
@@ -1131,7 +1130,7 @@ namespace EasyTraderQuote
 					MessageBox.Show("Maximum number is 12");
 					return;
 				}
-				txtProp.numFields = Convert.ToInt32(n);
+				txtProp.numFields = n;
 				ShowSampleText();
 			}
 		}
@@ -1175,22 +1174,22 @@ namespace EasyTraderQuote
 		private void delimiterComboBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			int sIndex = delimiterComboBox.SelectedIndex;
-			char limit = '\t';
+			char delimiter = '\t';
 			if(sIndex == 0)
 			{
-				limit = ',';
+				delimiter = ',';
 			}
 			else if(sIndex == 1)
 			{
-				limit = '\t';
+				delimiter = '\t';
 			}
 			else if(sIndex == 2)
 			{
-				limit = ' ';
+				delimiter = ' ';
 			}
 			else if(sIndex == 3)
 			{
-				limit = ';';
+				delimiter = ';';
 			}
 			else
 			{
@@ -1198,10 +1197,10 @@ namespace EasyTraderQuote
 				// character is used. Items 0 to 3 carry a label and are mapped above. This mapping
 				// must match the one in the constructor.
 				string selItem = (string)(delimiterComboBox.SelectedItem);
-				limit = selItem[0];
+				delimiter = selItem[0];
 			}
 			
-			txtProp.delimiter = limit;
+			txtProp.delimiter = delimiter;
 			ShowSampleText();
 		}
 		
@@ -1327,7 +1326,7 @@ namespace EasyTraderQuote
 				if (n >  txtProp.skipLines)
 				{
 					MessageBox.Show(n.ToString() + " > " + txtProp.skipLines.ToString() + ".  Symbol line number can not be greater than skip line number!");
-					fileSymbolTextBox.Text = (txtProp.symbolLineInFile).ToString();
+					fileSymbolTextBox.Text = txtProp.symbolLineInFile.ToString();
 					return;
 				}
 				
